@@ -22,5 +22,28 @@ public class enemySpawner : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		timer -= Time.deltaTime;
+
+		if (timer < 0) {
+			float distance = Vector3.Distance(myTransform.position, player.position);
+
+			if (!spawned && distance < spawnDist) {
+				// Only the first visit makes the copy; one that has died is not replaced.
+				if ((object)spawnedCharacter == null) {
+					spawnedCharacter = Instantiate(character, myTransform.position, myTransform.rotation) as GameObject;
+				}
+				if (spawnedCharacter) {
+					spawnedCharacter.SetActive(true);
+				}
+				spawned = true;
+			} else if (spawned && distance > despawnDist) {
+				if (spawnedCharacter) {
+					spawnedCharacter.SetActive(false);
+				}
+				spawned = false;
+			}
+
+			timer = 0.5f;
+		}
 	}
 }
