@@ -1,0 +1,58 @@
+// Starts the example's scenes for each test, with the options in a file of the test's own.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Game : IDisposable {
+	protected Game() {
+		PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
+		Engine.errors.Clear();
+		Play.Start();
+	}
+
+	public void Dispose() {
+		File.Delete(PlayerPrefs.path);
+		Assert.Empty(Engine.errors);
+	}
+
+	protected static string Do(params string[] lines) {
+		string output = "";
+		foreach (string line in lines) {
+			output += Play.Do(line);
+		}
+		return output;
+	}
+
+	// Clicks the menu item of that name where show says it is.
+	protected static void Click(string item) {
+		string show = Play.Show(), prefix = "menu item \"" + item + "\" at ";
+		int at = show.IndexOf(prefix);
+		Assert.True(at >= 0, item + " is not on the screen:\n" + show);
+		string[] point = show.Substring(at + prefix.Length).Split('\n')[0].Split(' ');
+		Do("mouse " + point[0] + " " + point[1], "click");
+	}
+
+	// Plays from the main menu into Floor 1 with a seed.
+	protected static void Enter(int seed = 1) {
+		Do("seed " + seed);
+		Click("1 Play");
+		Do("wait 0.1");
+		Assert.Equal("Floor 1", Application.loadedLevelName);
+	}
+
+	protected static GameObject Player { get { return GameObject.Find("Player"); } }
+	protected static controls Controls { get { return Player.GetComponent<controls>(); } }
+	protected static health Health { get { return Player.GetComponent<health>(); } }
+
+	protected static T Find<T>(Func<T, bool> where = null) where T : Component {
+		foreach (T t in (T[])UnityEngine.Object.FindObjectsOfType(typeof(T))) {
+			if (where == null || where(t)) {
+				return t;
+			}
+		}
+		return null;
+	}
+}
