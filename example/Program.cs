@@ -112,7 +112,8 @@ public static class Play {
 		Vector3 d = target.transform.position - GameObject.Find("MainCamera").transform.position;
 		c.rotationX = (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI);
 		c.rotationY = (float)(Math.Atan2(d.y, Math.Sqrt(d.x * d.x + d.z * d.z)) * 180 / Math.PI);
-		Frames(1);
+		// The first frame turns the view; the second sees what lies in it.
+		Frames(2);
 		return "";
 	}
 

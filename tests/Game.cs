@@ -35,12 +35,38 @@ public abstract class Game : IDisposable {
 		Do("mouse " + point[0] + " " + point[1], "click");
 	}
 
+	// Drags a knob of the options by DX along "Mouse X".
+	protected static void Drag(string item, float dx) {
+		string show = Play.Show(), prefix = "menu item \"" + item + "\" at ";
+		string[] point = show.Substring(show.IndexOf(prefix) + prefix.Length).Split('\n')[0].Split(' ');
+		Do("mouse " + point[0] + " " + point[1], "drag " + dx.ToString(System.Globalization.CultureInfo.InvariantCulture));
+	}
+
 	// Plays from the main menu into Floor 1 with a seed.
 	protected static void Enter(int seed = 1) {
 		Do("seed " + seed);
 		Click("1 Play");
 		Do("wait 0.1");
 		Assert.Equal("Floor 1", Application.loadedLevelName);
+	}
+
+	// Restarts until the player starts with that gun, as a player would.
+	protected static void EnterWith(string gun) {
+		for (int seed = 0; ; seed++) {
+			Play.Start();
+			Enter(seed);
+			if (Controls.myGun == gun) {
+				return;
+			}
+		}
+	}
+
+	// Stands the player on the floor a distance in front of a thing, looking at it.
+	protected static void Approach(GameObject target, float distance) {
+		Vector3 p = target.transform.position;
+		Vector3 away = p.x > 0 ? Vector3.right : -Vector3.right;
+		Player.transform.position = new Vector3(p.x, 1.01f, p.z) - away * distance;
+		Play.Do("face " + target.name);
 	}
 
 	protected static GameObject Player { get { return GameObject.Find("Player"); } }
