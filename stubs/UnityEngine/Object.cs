@@ -71,7 +71,7 @@ public sealed class GameObject : Object {
 	public T AddComponent<T>() where T : Component {
 		T c = (T)Activator.CreateInstance(typeof(T));
 		c.gameObject = this;
-		components.Add(c);
+		Engine.Attach(c);
 		return c;
 	}
 
@@ -129,11 +129,50 @@ public class WaitForEndOfFrame { }
 public class Transform : Component, IEnumerable {
 	Transform parentTransform;
 	internal readonly List<Transform> children = new List<Transform>();
-	public Vector3 localPosition;
-	public Quaternion localRotation = Quaternion.identity;
-	public Vector3 localScale = Vector3.one;
+	Vector3 ownPosition;
+	Quaternion ownRotation = Quaternion.identity;
+	Vector3 ownScale = Vector3.one;
+	// World values are worked out again only after this transform or a parent has changed; each
+	// change counts up the stamp, so that a collider can tell that its bounds still hold.
+	internal bool changed = true;
+	internal int stamp;
+	Vector3 worldPosition;
+	Quaternion worldRotation;
+	Vector3 worldScale;
 
 	internal Transform() { }
+
+	public Vector3 localPosition { get { return ownPosition; } set { ownPosition = value; Changed(); } }
+	public Quaternion localRotation { get { return ownRotation; } set { ownRotation = value; Changed(); } }
+	public Vector3 localScale { get { return ownScale; } set { ownScale = value; Changed(); } }
+
+	// A changed transform's children have changed too.
+	void Changed() {
+		if (!changed) {
+			changed = true;
+			stamp++;
+			foreach (Transform child in children) {
+				child.Changed();
+			}
+		}
+	}
+
+	void Refresh() {
+		if (!changed) {
+			return;
+		}
+		if (parentTransform == null) {
+			worldPosition = ownPosition;
+			worldRotation = ownRotation;
+			worldScale = ownScale;
+		} else {
+			parentTransform.Refresh();
+			worldScale = Vector3.Scale(parentTransform.worldScale, ownScale);
+			worldRotation = parentTransform.worldRotation * ownRotation;
+			worldPosition = parentTransform.TransformPoint(ownPosition);
+		}
+		changed = false;
+	}
 
 	// Setting the parent keeps the world position and rotation.
 	public Transform parent {
@@ -155,25 +194,27 @@ public class Transform : Component, IEnumerable {
 		if (value != null) {
 			value.children.Add(this);
 		}
+		changed = false;
+		Changed();
 	}
 
 	public Vector3 position {
-		get { return parentTransform == null ? localPosition : parentTransform.TransformPoint(localPosition); }
+		get { Refresh(); return worldPosition; }
 		set { localPosition = parentTransform == null ? value : parentTransform.InverseTransformPoint(value); }
 	}
 
 	public Quaternion rotation {
-		get { return parentTransform == null ? localRotation : parentTransform.rotation * localRotation; }
+		get { Refresh(); return worldRotation; }
 		set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 	}
 
-	public Vector3 lossyScale { get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); } }
+	public Vector3 lossyScale { get { Refresh(); return worldScale; } }
 
 	public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 	public Vector3 right { get { return rotation * Vector3.right; } }
 	public Vector3 up { get { return rotation * Vector3.up; } }
 
-	public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+	public Vector3 TransformPoint(Vector3 p) { Refresh(); return worldPosition + worldRotation * Vector3.Scale(worldScale, p); }
 	public Vector3 InverseTransformPoint(Vector3 p) {
 		Vector3 local = Quaternion.Inverse(rotation) * (p - position);
 		Vector3 s = lossyScale;

@@ -44,7 +44,25 @@ public class BoxCollider : Collider {
 	public Vector3 center;
 	public Vector3 size = Vector3.one;
 
+	Vector3 lastMin, lastMax, lastSize, lastCenter;
+	int lastStamp = -1;
+
+	internal override void Copied() { lastStamp = -1; }
+
+	// Kept while the transform, the size and the centre stay as they were.
 	internal override void Bounds(out Vector3 min, out Vector3 max) {
+		Transform t = transform;
+		if (t.changed || t.stamp != lastStamp || size != lastSize || center != lastCenter) {
+			Measure(out lastMin, out lastMax);
+			lastStamp = t.stamp;
+			lastSize = size;
+			lastCenter = center;
+		}
+		min = lastMin;
+		max = lastMax;
+	}
+
+	void Measure(out Vector3 min, out Vector3 max) {
 		// The box turned with its object, and the axis-aligned box around that.
 		Vector3 c = transform.TransformPoint(center);
 		Vector3 s = Vector3.Scale(size, transform.lossyScale) / 2;
@@ -201,20 +219,7 @@ public static class Physics {
 
 	internal static void Clear() { triggered.Clear(); }
 
-	static List<Collider> Colliders() {
-		List<Collider> list = new List<Collider>();
-		foreach (GameObject go in Engine.objects) {
-			if (!go.dying && go.activeInHierarchy) {
-				foreach (Component c in go.components) {
-					Collider col = c as Collider;
-					if (col != null && col.Live) {
-						list.Add(col);
-					}
-				}
-			}
-		}
-		return list;
-	}
+	static List<Collider> Colliders() { return Engine.colliders.FindAll(c => c.Live); }
 
 	internal static float SphereEnter(Vector3 o, Vector3 d, Vector3 c, float r) {
 		Vector3 oc = o - c;
@@ -239,10 +244,18 @@ public static class Physics {
 	// already overlap. Says whether a downward move was stopped; the colliders met go in hits.
 	internal static bool Sweep(Collider mover, Vector3 motion, List<Collider> hits) {
 		Transform t = mover.transform;
+		Vector3 min, max;
+		mover.Bounds(out min, out max);
+		Vector3 reach = Vector3.one * (motion.magnitude + 0.01f);
 		List<Collider> solids = new List<Collider>();
+		List<Vector3> lows = new List<Vector3>(), highs = new List<Vector3>();
 		foreach (Collider c in Colliders()) {
-			if (!c.isTrigger && !Within(c.transform, t)) {
+			Vector3 otherMin, otherMax;
+			c.Bounds(out otherMin, out otherMax);
+			if (!c.isTrigger && !Within(c.transform, t) && Apart(min - reach, max + reach, otherMin, otherMax) == false) {
 				solids.Add(c);
+				lows.Add(otherMin);
+				highs.Add(otherMax);
 			}
 		}
 		bool stoppedBelow = false;
@@ -251,28 +264,35 @@ public static class Physics {
 			if (delta == 0) {
 				continue;
 			}
-			List<Collider> before = solids.FindAll(c => mover.Overlaps(c));
-			Vector3 p = t.position;
-			p[axis] += delta;
-			t.position = p;
-			foreach (Collider c in solids) {
-				if (!before.Contains(c) && mover.Overlaps(c)) {
-					Vector3 min, max, otherMin, otherMax;
-					mover.Bounds(out min, out max);
-					c.Bounds(out otherMin, out otherMax);
-					p = t.position;
-					p[axis] -= delta > 0 ? max[axis] - otherMin[axis] + 0.001f : min[axis] - otherMax[axis] - 0.001f;
-					t.position = p;
+			Vector3 newMin = min, newMax = max;
+			newMin[axis] += delta;
+			newMax[axis] += delta;
+			float moved = delta;
+			for (int i = 0; i < solids.Count; i++) {
+				if (Apart(min, max, lows[i], highs[i]) && !Apart(newMin, newMax, lows[i], highs[i])) {
+					float flush = delta > 0 ? lows[i][axis] - max[axis] - 0.001f : highs[i][axis] - min[axis] + 0.001f;
+					if (Math.Abs(flush) < Math.Abs(moved)) {
+						moved = delta > 0 ? Math.Max(flush, 0) : Math.Min(flush, 0);
+					}
 					if (axis == 1 && delta < 0) {
 						stoppedBelow = true;
 					}
 					if (hits != null) {
-						hits.Add(c);
+						hits.Add(solids[i]);
 					}
 				}
 			}
+			Vector3 p = t.position;
+			p[axis] += moved;
+			t.position = p;
+			min[axis] += moved;
+			max[axis] += moved;
 		}
 		return stoppedBelow;
+	}
+
+	static bool Apart(Vector3 a, Vector3 b, Vector3 c, Vector3 d) {
+		return a.x >= d.x || c.x >= b.x || a.y >= d.y || c.y >= b.y || a.z >= d.z || c.z >= b.z;
 	}
 
 	internal static void Step() {
