@@ -69,6 +69,40 @@ public abstract class Game : IDisposable {
 		Play.Do("face " + target.name);
 	}
 
+	protected static int Count(string name) {
+		int n = 0;
+		foreach (GameObject go in (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject))) {
+			if (go.name == name) {
+				n++;
+			}
+		}
+		return n;
+	}
+
+	// Holds Fire for a time and counts the shots of that name that it made.
+	protected static int Fired(string name, float seconds) {
+		System.Collections.Generic.HashSet<GameObject> seen = new System.Collections.Generic.HashSet<GameObject>();
+		Play.Do("hold Fire");
+		for (int i = 0; i < seconds * 60; i++) {
+			foreach (GameObject go in (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject))) {
+				if (go.name == name) {
+					seen.Add(go);
+				}
+			}
+			Play.Frames(1);
+		}
+		Play.Do("release Fire");
+		return seen.Count;
+	}
+
+	// Walks the player up to the spawner of that enemy and waits for it to come out.
+	protected static GameObject Meet(string enemy, float distance = 10) {
+		enemySpawner spawner = Find<enemySpawner>(s => s.character.name == enemy);
+		Player.transform.position = spawner.transform.position + new Vector3(0, 1, -distance);
+		Play.Do("wait 0.6");
+		return GameObject.Find(enemy + "(Clone)");
+	}
+
 	protected static GameObject Player { get { return GameObject.Find("Player"); } }
 	protected static controls Controls { get { return Player.GetComponent<controls>(); } }
 	protected static health Health { get { return Player.GetComponent<health>(); } }
