@@ -163,11 +163,13 @@ public class itemPickup : MonoBehaviour {
 		if(scissors && money >= 350){
 		GameObject.Find("Player").GetComponent<controls>().scissors = true;
 			spawnItemPopup("Scissors", "Cut prices in half");
-			// Relabels every item currently in the scene, including this one, at half price. Items
-			// spawned later relabel themselves in Start.
+			// Relabels every item for sale currently in the scene, including this one, at half
+			// price; free items have no label left. Items spawned later relabel themselves in Start.
 			itemPickup[] itemsForSale = FindObjectsOfType(typeof(itemPickup)) as itemPickup[];
 			foreach(itemPickup item in itemsForSale){
+				if(!item.free){
 				item.halfOff();
+				}
 			}
 			money -= 350;
 			AudioSource.PlayClipAtPoint(pickupSound, this.transform.position);

@@ -15,7 +15,7 @@ public abstract class Game : IDisposable {
 
 	public void Dispose() {
 		File.Delete(PlayerPrefs.path);
-		Assert.Empty(Engine.errors);
+		Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
 	}
 
 	protected static string Do(params string[] lines) {
