@@ -154,6 +154,9 @@ class Rooms {
 		GameObject spot = Obj("Enemy Spawner", room.transform, x, 0, z);
 		GameObject character = Obj("Enemy", spot.transform);
 		enemy(character, data);
+		// The copy comes out where the spawner stands, at the enemy's height.
+		spot.transform.localPosition = new Vector3(x, character.transform.localPosition.y, z);
+		character.transform.localPosition = Vector3.zero;
 		character.SetActive(false);
 		spot.AddComponent<enemySpawner>().character = character;
 		data.enemies++;
@@ -269,7 +272,7 @@ class Rooms {
 	}
 
 	GameObject Iris(GameObject go, roomData room) {
-		Enemy(go, "Iris", 3, 30, true);
+		Enemy(go, "Iris", 3, 60, true);
 		Body(go, false);
 		Sphere(go, 1);
 		Clips(Part(go, "iris_flight", 0, 0, 0).gameObject, "Iris_flight", 1f);

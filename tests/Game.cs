@@ -61,11 +61,16 @@ public abstract class Game : IDisposable {
 		}
 	}
 
-	// Stands the player on the floor a distance in front of a thing, looking at it.
+	// Stands the player on the floor a distance beside a thing, on a side with nothing between,
+	// looking at it.
 	protected static void Approach(GameObject target, float distance) {
 		Vector3 p = target.transform.position;
-		Vector3 away = p.x > 0 ? Vector3.right : -Vector3.right;
-		Player.transform.position = new Vector3(p.x, 1.01f, p.z) - away * distance;
+		foreach (Vector3 side in new[] { Vector3.right, -Vector3.right, Vector3.forward, -Vector3.forward }) {
+			if (!Physics.Raycast(p, side, distance + 1)) {
+				Player.transform.position = new Vector3(p.x, 1.01f, p.z) + side * distance;
+				break;
+			}
+		}
 		Play.Do("face " + target.name);
 	}
 
