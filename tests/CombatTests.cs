@@ -17,6 +17,7 @@ public class CombatTests : Game {
 	[Fact]
 	public void ArmourTakesTheHitFirstAndItsOverflowComesOffHealth() {
 		Enter();
+		Quiet();
 		healthMessenger messenger = Player.GetComponent<healthMessenger>();
 		Health.armor = 2;
 		messenger.takeDamage(3);
@@ -34,6 +35,7 @@ public class CombatTests : Game {
 	[Fact]
 	public void PoisonDrainsAndDecays() {
 		Enter();
+		Quiet();
 		Player.GetComponent<healthMessenger>().takeDamage(0.01f, true);
 		Do("wait 1");
 		Assert.Equal(6, Health.currentHealth, 1);
@@ -58,6 +60,7 @@ public class CombatTests : Game {
 	[Fact]
 	public void BombsStickExplodeAndHurtThePlayerATenth() {
 		Enter();
+		Quiet();
 		Controls.bubbleGum = true;
 		Do("axis Mouse Y -10", "wait 0.2", "axis Mouse Y 0", "press Bomb");
 		Assert.Equal(0, Controls.bombs);

@@ -74,6 +74,19 @@ public abstract class Game : IDisposable {
 		Play.Do("face " + target.name);
 	}
 
+	// Keeps the enemies in: for the tests of rules that a stray shot would upset.
+	protected static void Quiet() {
+		foreach (enemySpawner s in (enemySpawner[])UnityEngine.Object.FindObjectsOfType(typeof(enemySpawner))) {
+			s.gameObject.SetActive(false);
+		}
+		foreach (health h in (health[])UnityEngine.Object.FindObjectsOfType(typeof(health))) {
+			if (h.gameObject != Player) {
+				UnityEngine.Object.Destroy(h.gameObject);
+			}
+		}
+		Play.Frames(1);
+	}
+
 	protected static int Count(string name) {
 		int n = 0;
 		foreach (GameObject go in (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject))) {

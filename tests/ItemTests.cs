@@ -122,6 +122,7 @@ public class ItemTests : Game {
 	[Fact]
 	public void PickupsAddOneOnTouch() {
 		Enter();
+		Quiet();
 		int bombs = Controls.bombs;
 		Transform room = GameObject.Find("Ammo").transform.parent;
 		foreach (string name in new[] { "Health", "Armour", "Bomb", "Coin", "Ammo", "Key" }) {

@@ -49,6 +49,7 @@ public class PlayerTests : Game {
 	[Fact]
 	public void HudShowsHealthArmourBombsMoneyAndWhatCanBePickedUp() {
 		Enter();
+		Quiet();
 		Health.armor = 2;
 		Controls.money = 7;
 		Health.currentHealth = 4;

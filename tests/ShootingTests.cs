@@ -17,6 +17,7 @@ public class ShootingTests : Game {
 	[Fact]
 	public void M14FiresFasterWithLightningBoltAndRumAndItemsMultiplyDamage() {
 		EnterWith("M14");
+		Quiet();
 		Assert.InRange(Fired("Bullet(Clone)", 1), 6, 7);
 		Controls.lightningBolt = true;
 		Controls.rum = true;
