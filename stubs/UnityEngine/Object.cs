@@ -107,7 +107,18 @@ public class Component : Object {
 	public Renderer renderer { get { return gameObject.renderer; } }
 	public Camera camera { get { return gameObject.camera; } }
 
-	internal Component CopyFields() { return (Component)MemberwiseClone(); }
+	// Engine parts copy their whole state; a script copies its public fields, as Unity copies what it
+	// serializes, and its other fields start as a new script's do.
+	internal Component CopyFields() {
+		if (!(this is MonoBehaviour)) {
+			return (Component)MemberwiseClone();
+		}
+		Component copy = (Component)Activator.CreateInstance(GetType());
+		foreach (System.Reflection.FieldInfo f in GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public)) {
+			f.SetValue(copy, f.GetValue(this));
+		}
+		return copy;
+	}
 	// A copy made by Instantiate gets its own state where a plain field copy would share it.
 	internal virtual void Copied() { }
 }
