@@ -55,6 +55,14 @@ public class CombatTests : Game {
 		Do("wait 0.2");
 		Assert.Equal(6, Health.currentHealth);
 		Assert.Equal(0, Count("Bullet(Clone)"));
+
+		// A noKill shot goes on after its hit.
+		GameObject through = Object.Instantiate(Controls.bullet, cam.position, Quaternion.identity) as GameObject;
+		through.rigidbody.velocity = cam.forward * 50;
+		through.GetComponent<bulletTracker>().noKill = true;
+		Do("wait 0.5");
+		Assert.True(through);
+		Assert.True(Count("Hole(Clone)") > 1);
 	}
 
 	[Fact]
@@ -88,6 +96,7 @@ public class CombatTests : Game {
 	[Fact]
 	public void UseOnAGunSwapsItForTheOneHeld() {
 		EnterWith("M14");
+		Do("press Fire");
 		GameObject lying = Object.Instantiate(Controls.shottyPickup, Player.transform.position + new Vector3(0, 0, 5), Quaternion.identity) as GameObject;
 		lying.name = "Shotgun";
 		Vector3 spot = lying.transform.position;
@@ -98,6 +107,6 @@ public class CombatTests : Game {
 		Assert.Null(GameObject.Find("held M14"));
 		Assert.Null(GameObject.Find("Shotgun"));
 		Assert.Equal(spot, GameObject.Find("M14").transform.position);
-		Assert.Equal(8, Fired("Shell(Clone)", 0.1f));
+		Assert.Equal(8, Fired("Shell(Clone)", 0.05f));
 	}
 }

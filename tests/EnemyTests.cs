@@ -61,9 +61,13 @@ public class EnemyTests : Game {
 		bossHealth bar = GameObject.Find("Boss Health").GetComponent<bossHealth>();
 		Fight("Khan", () => {
 			Assert.Equal(0.02f, bar.transform.localScale.x, 4);
-			Find<khanAI>().GetComponent<healthMessenger>().takeDamage(20);
+			health khan = Find<khanAI>().GetComponent<health>();
+			khan.armor = 30;
+			khan.GetComponent<healthMessenger>().takeDamage(20);
 			Do("wait 0.1");
+			Assert.Equal(40, khan.currentHealth);
 			Assert.Equal(0.01f, bar.transform.localScale.x, 4);
+			khan.armor = 0;
 		}, "Enemy Shot(Clone)", "Homer(Clone)");
 		Do("wait 0.1");
 		Assert.False(bar.bar.renderer.enabled);

@@ -125,6 +125,10 @@ public class ItemTests : Game {
 		Quiet();
 		int bombs = Controls.bombs;
 		Transform room = GameObject.Find("Ammo").transform.parent;
+		// Only the player takes a pickup: a bomb that falls through a coin leaves it.
+		Object.Instantiate(Controls.grenade, room.FindChild("Coin").position + Vector3.up, Quaternion.identity);
+		Do("wait 0.5");
+		Assert.True(room.FindChild("Coin"));
 		foreach (string name in new[] { "Health", "Armour", "Bomb", "Coin", "Ammo", "Key" }) {
 			Player.transform.position = room.FindChild(name).position;
 			Do("wait 0.1");

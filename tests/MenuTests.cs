@@ -62,7 +62,9 @@ public class MenuTests : Game {
 		Click("3 Audio");
 		Drag("1 Slider", -20);
 		Assert.Equal(0, GameObject.Find("Music Player").audio.volume);
-		Drag("2 Slider", 5);
+		Drag("2 Slider", -20);
+		Assert.Equal(0, AudioListener.volume);
+		Drag("2 Slider", 8.75f + 5);
 		Assert.Equal((1 + 1.75f) / 4, AudioListener.volume, 3);
 		Click("4 Back");
 		Assert.Contains("\"1 Controls\"", Play.Show());
@@ -97,6 +99,7 @@ public class MenuTests : Game {
 		Assert.Contains("time frozen", Play.Show());
 		Assert.NotNull(GameObject.Find("Death(Clone)"));
 		Do("wait 2.5");
+		Assert.Equal(1, Count("Death(Clone)"));
 		string show = Play.Show();
 		foreach (string item in new[] { "1 Restart", "2 Main Menu", "4 Quit" }) {
 			Assert.Contains("\"" + item + "\"", show);
