@@ -49,22 +49,18 @@ class Items {
 
 	// An item for sale, with its price on a "Text" child.
 	GameObject Item(string name, string label, Action<itemPickup> flag) {
-		GameObject go = Prefab(name, "Item");
-		Box(go, 0.8f, 0.8f, 0.8f, true);
-		Shape(go);
-		itemPickup p = go.AddComponent<itemPickup>();
-		flag(p);
-		p.pickupSound = Clip("pickup");
-		p.itemName = popupName;
-		p.itemEffect = popupEffect;
+		GameObject go = Pickup(Prefab(name, "Item"), 0.8f, 0.8f, flag);
 		Text(Obj("Text", go.transform, 0, 0.8f, 0), label);
 		return go;
 	}
 
 	// A boss's item, taken by touch where the boss died.
 	public GameObject BossItem(Transform body, string name, Action<itemPickup> flag) {
-		GameObject go = Obj(name, body);
-		Box(go, 1.5f, 4, 1.5f, true);
+		return Pickup(Obj(name, body), 1.5f, 4, flag);
+	}
+
+	GameObject Pickup(GameObject go, float width, float height, Action<itemPickup> flag) {
+		Box(go, width, height, width, true);
 		Shape(go);
 		itemPickup p = go.AddComponent<itemPickup>();
 		flag(p);
