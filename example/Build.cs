@@ -81,12 +81,4 @@ static class Build {
 	}
 
 	public static AudioClip Clip(string name, float length = 0.5f) { return new AudioClip(name, length); }
-
-	public static Transform[] Children(Transform parent, string name, params float[] xs) {
-		Transform[] list = new Transform[xs.Length];
-		for (int i = 0; i < xs.Length; i++) {
-			list[i] = Obj(name + " " + (i + 1), parent, xs[i], 0, 0.5f).transform;
-		}
-		return list;
-	}
 }
