@@ -33,7 +33,7 @@ public abstract class Collider : Component {
 		Vector3 a, b, c, d;
 		Bounds(out a, out b);
 		other.Bounds(out c, out d);
-		return a.x < d.x && c.x < b.x && a.y < d.y && c.y < b.y && a.z < d.z && c.z < b.z;
+		return !Physics.Apart(a, b, c, d);
 	}
 
 	internal static Vector3 Abs(Vector3 v) { return new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z)); }
@@ -291,7 +291,7 @@ public static class Physics {
 		return stoppedBelow;
 	}
 
-	static bool Apart(Vector3 a, Vector3 b, Vector3 c, Vector3 d) {
+	internal static bool Apart(Vector3 a, Vector3 b, Vector3 c, Vector3 d) {
 		return a.x >= d.x || c.x >= b.x || a.y >= d.y || c.y >= b.y || a.z >= d.z || c.z >= b.z;
 	}
 
@@ -368,8 +368,8 @@ public static class Physics {
 		Vector3 min, max, otherMin, otherMax;
 		a.Bounds(out min, out max);
 		b.Bounds(out otherMin, out otherMax);
-		const float e = 0.01f;
-		return min.x < otherMax.x + e && otherMin.x < max.x + e && min.y < otherMax.y + e && otherMin.y < max.y + e && min.z < otherMax.z + e && otherMin.z < max.z + e;
+		Vector3 e = Vector3.one * 0.01f;
+		return !Apart(min - e, max + e, otherMin, otherMax);
 	}
 
 	public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) {
