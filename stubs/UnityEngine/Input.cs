@@ -45,7 +45,7 @@ public static class Input {
 
 public static class PlayerPrefs {
 	// Where the values are kept; a test may point it at a file of its own.
-	public static string path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "dungeon-shooter", "playerprefs.txt");
+	public static string path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "dungeon-shooter", "playerprefs.txt");
 	static Dictionary<string, string> values;
 	static string loadedFrom;
 
