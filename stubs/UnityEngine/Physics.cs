@@ -329,8 +329,10 @@ public static class Physics {
 			Vector3 before = body.transform.position;
 			Sweep(own, body.velocity * dt, hits);
 			Vector3 moved = body.transform.position - before;
+			// Speed is lost only on an axis where something stopped the body; the tolerance lies above
+			// the float rounding of positions as far out as the floors reach.
 			for (int axis = 0; axis < 3; axis++) {
-				if (Math.Abs(moved[axis]) < Math.Abs(body.velocity[axis] * dt) - 1e-6f) {
+				if (Math.Abs(moved[axis]) < Math.Abs(body.velocity[axis] * dt) - 1e-4f) {
 					Vector3 v = body.velocity;
 					v[axis] = 0;
 					body.velocity = v;
