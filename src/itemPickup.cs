@@ -326,6 +326,11 @@ public class itemPickup : MonoBehaviour {
 			if(player.scissors == false && GameObject.Find("scissorsPrefab(Clone)") == false){
 			GameObject.Find("Player").GetComponent<controls>().scissors = true;
 			spawnItemPopup("Scissors", "Cut prices in half!");
+			foreach(itemPickup item in FindObjectsOfType(typeof(itemPickup)) as itemPickup[]){
+				if(!item.free){
+				item.halfOff();
+				}
+			}
 			gotIt = true;
 			}
 			break;

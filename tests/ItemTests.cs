@@ -63,6 +63,25 @@ public class ItemTests : Game {
 	}
 
 	[Fact]
+	public void ScissorsFromTheMysteryBoxRelabelTheItemsForSale() {
+		Enter();
+		itemSpawner spot = Find<itemSpawner>();
+		Lay(spot.powderKeg, 8);
+		Vector3 at = Player.transform.position + new Vector3(0, 0, 3);
+		for (int i = 0; i < 100 && !Controls.scissors; i++) {
+			GameObject box = Object.Instantiate(spot.mystery, at, Quaternion.identity) as GameObject;
+			box.GetComponent<itemPickup>().free = true;
+			Do("wait 0.05");
+			Player.transform.position = at;
+			Do("wait 0.05");
+			Player.transform.position = at - new Vector3(0, 0, 3);
+		}
+		Assert.True(Controls.scissors);
+		Assert.Contains("Powder Keg: $75", Texts());
+		Assert.DoesNotContain("Powder Keg: $150", Texts());
+	}
+
+	[Fact]
 	public void FreeItemsAreTakenOnTouchAndLeaveTheMoney() {
 		Enter();
 		itemSpawner spot = Find<itemSpawner>();
