@@ -54,6 +54,8 @@ static class FloorScene {
 
 		controls c = player.AddComponent<controls>();
 		c.midpoint = 0.7f;
+		c.bobbingSpeed = 10;
+		c.bobbingAmount = 0.01f;
 		c.hlth = Text(Obj("hlth", gui.transform, -2, -1.5f, 3), "");
 		c.armr = Text(Obj("armr", gui.transform, -1, -1.5f, 3), "");
 		c.bmbs = Text(Obj("bmbs", gui.transform, 1, -1.5f, 3), "");

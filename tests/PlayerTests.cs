@@ -5,13 +5,24 @@ public class PlayerTests : Game {
 	[Fact]
 	public void WalksJumpsAndLooks() {
 		Enter();
+		Quiet();
+		Do("wait 1.5");
 		Vector3 start = Player.transform.position;
-		Do("axis Walk forward/backward 1", "wait 0.5");
+		Do("axis Walk forward/backward 1");
+		// The view bobs around its middle, a little and at least once a second.
 		Transform cam = GameObject.Find("MainCamera").transform;
-		float bob = cam.localPosition.y;
-		Do("wait 0.5", "axis Walk forward/backward 0");
+		int crossings = 0;
+		float last = 0;
+		for (int i = 0; i < 60; i++) {
+			Play.Frames(1);
+			float bob = cam.localPosition.y - Controls.midpoint;
+			Assert.InRange(bob, -0.1f, 0.1f);
+			crossings += bob * last < 0 ? 1 : 0;
+			last = bob != 0 ? bob : last;
+		}
+		Do("axis Walk forward/backward 0");
 		Assert.InRange(Player.transform.position.z - start.z, 7, 9);
-		Assert.NotEqual(bob, cam.localPosition.y);
+		Assert.True(crossings >= 2);
 		Do("axis Strafe left/right 1", "wait 0.5", "axis Strafe left/right 0");
 		Assert.InRange(Player.transform.position.x - start.x, 3.5f, 4.5f);
 
