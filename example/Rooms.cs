@@ -202,9 +202,16 @@ class Rooms {
 
 	static Transform Part(GameObject go, string name, float x, float y, float z) { return Obj(name, go.transform, x, y, z).transform; }
 
+	// A walker drops its pickups from a point 1.25 above the floor: with the drops' offset of 0 or -1,
+	// each lies on the floor or a unit above it, where the player touches it.
+	static void Walker(GameObject go, float radius, float height) {
+		Controller(go, radius, height);
+		go.GetComponent<spawnObjectsOnDeath>().spawnPos = Part(go, "Drop Point", 0, 1.25f - go.transform.localPosition.y, 0);
+	}
+
 	GameObject Jim(GameObject go, roomData room) {
 		Enemy(go, "Jim", 1.05f, 6, false);
-		Controller(go, 0.5f, 2);
+		Walker(go, 0.5f, 2);
 		jimAi ai = go.AddComponent<jimAi>();
 		ai.deadBody = Corpse("Jim");
 		ai.arrow = fireball;
@@ -215,7 +222,7 @@ class Rooms {
 	GameObject Recluse(GameObject go, roomData room, bool champion) {
 		string name = champion ? "Acht" : "Recluse";
 		Enemy(go, name, champion ? 0.85f : 0.55f, champion ? 12 : 4, false);
-		Controller(go, champion ? 0.8f : 0.5f, champion ? 1.6f : 1);
+		Walker(go, champion ? 0.8f : 0.5f, champion ? 1.6f : 1);
 		if (champion) {
 			Clips(Part(go, "Acht", 0, 0, 0).gameObject, "Acht", 1f, "Acht_attack", 1f);
 		} else {
@@ -232,7 +239,7 @@ class Rooms {
 
 	GameObject Khan(GameObject go, roomData room) {
 		Enemy(go, "Khan", 2.05f, 40, true);
-		Controller(go, 1.5f, 4);
+		Walker(go, 1.5f, 4);
 		Clips(Part(go, "Kahn_attack_02", 0, 0, 0).gameObject, "Kahn_attack_02", 2f, "Kahn_attack", 1.5f);
 		khanAI ai = go.AddComponent<khanAI>();
 		ai.eyeholes = new[] { Part(go, "Eyehole 1", -0.5f, 1.2f, 1.7f), Part(go, "Eyehole 2", 0.5f, 1.2f, 1.7f) };
@@ -245,7 +252,7 @@ class Rooms {
 
 	GameObject Hanz(GameObject go, roomData room) {
 		Enemy(go, "Hanz", 1.05f, 40, true);
-		Controller(go, 0.6f, 2);
+		Walker(go, 0.6f, 2);
 		Clips(go, "Hanz_run_01", 1f, "Hanz_one_shot", 0.4f, "Hanz_salute", 1f);
 		hanzAI ai = go.AddComponent<hanzAI>();
 		ai.saw = saw;
@@ -259,7 +266,7 @@ class Rooms {
 
 	GameObject Rustle(GameObject go, roomData room) {
 		Enemy(go, "Rustle", 1.55f, 40, true);
-		Controller(go, 1, 3);
+		Walker(go, 1, 3);
 		Clips(Part(go, "Rustle_walk", 0, 0, 0).gameObject, "Rustle_walk", 1f, "Rustle_attack", 2f);
 		rustleAI ai = go.AddComponent<rustleAI>();
 		ai.eyeholes = new[] { Part(go, "Eyehole 1", -0.4f, 1, 1.1f), Part(go, "Eyehole 2", 0.4f, 1, 1.1f) };

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -165,5 +166,27 @@ public class ItemTests : Game {
 		Player.transform.position = room.FindChild("Health").position;
 		Do("wait 0.1");
 		Assert.Equal(4, Health.currentHealth);
+	}
+
+	[Fact]
+	public void WhatAKilledRecluseDropsIsTakenByWalkingOverIt() {
+		Enter();
+		Health.armor = 10000;
+		Health.currentHealth = 1;
+		GameObject spider = Meet("Recluse");
+		List<GameObject> before = new List<GameObject>((GameObject[])Object.FindObjectsOfType(typeof(GameObject)));
+		spider.GetComponent<health>().currentHealth = 0;
+		Do("wait 0.1");
+		int drops = 0;
+		foreach (GameObject drop in (GameObject[])Object.FindObjectsOfType(typeof(GameObject))) {
+			if (!before.Contains(drop) && System.Array.IndexOf(new[] { "Health(Clone)", "Armour(Clone)", "Bomb(Clone)", "Coin(Clone)" }, drop.name) >= 0) {
+				drops++;
+				Assert.True(drop.transform.position.y > 0, drop.name + " lies under the floor");
+				Player.transform.position = new Vector3(drop.transform.position.x, 1.01f, drop.transform.position.z);
+				Do("wait 0.1");
+				Assert.False(drop, drop.name + " was not taken");
+			}
+		}
+		Assert.True(drops > 0);
 	}
 }
