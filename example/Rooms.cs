@@ -61,9 +61,9 @@ class Rooms {
 		spider = Recluse(Prefab("Spider"), null, false);
 
 		normalRooms = new[] {
-			Room("Crypt", (r, d) => { Spawner(r, -6, 6, Jim, d); Spawner(r, 6, 6, (g, dd) => Recluse(g, dd, false), d); items.Spot(r.transform, 0, 0, true); Hazard(r.transform, 6, -5); }),
-			Room("Nest", (r, d) => { Spawner(r, 0, 6, (g, dd) => Recluse(g, dd, true), d); Spawner(r, -6, -5, Jim, d); items.Spot(r.transform, 6, -5, true); }),
-			Room("Shop", (r, d) => { items.Spot(r.transform, -4, 0, false); items.Spot(r.transform, 0, 0, false); items.Spot(r.transform, 4, 0, false); }),
+			Room("Crypt", (r, c, d) => { Spawner(r, -6, 6, Jim, d); Spawner(r, 6, 6, (g, dd) => Recluse(g, dd, false), d); items.Spot(c, 0, 0, true); Hazard(c, 6, -5); }),
+			Room("Nest", (r, c, d) => { Spawner(r, 0, 6, (g, dd) => Recluse(g, dd, true), d); Spawner(r, -6, -5, Jim, d); items.Spot(c, 6, -5, true); }),
+			Room("Shop", (r, c, d) => { items.Spot(c, -4, 0, false); items.Spot(c, 0, 0, false); items.Spot(c, 4, 0, false); }),
 		};
 		bossRooms = new[] {
 			BossRoom("Khan's Hall", Khan),
@@ -76,7 +76,9 @@ class Rooms {
 
 	GameObject Pickup(string name) { return Build.Pickup(name, 0.5f); }
 
-	// A floor with walls, a doorway in the middle of each side and the door that shuts it.
+	// A floor with walls, a doorway in the middle of each side and the door that shuts it. What lies
+	// about in a room goes under its "Contents", which switch off when the player is far; the floor,
+	// the walls and the spawners stay.
 	public GameObject Shell(GameObject room, bool switchesOff) {
 		Box(room, 24, 1, 24, false, -0.5f);
 		Shape(room);
@@ -98,26 +100,27 @@ class Rooms {
 			data.doorways[i] = doorway.transform;
 		}
 		if (switchesOff) {
-			room.AddComponent<distanceKiller>();
+			Obj("Contents", room.transform).AddComponent<distanceKiller>();
 		}
 		return room;
 	}
 
-	GameObject Room(string name, Action<GameObject, roomData> fill) {
+	GameObject Room(string name, Action<GameObject, Transform, roomData> fill) {
 		GameObject room = Shell(Prefab(name), true);
-		fill(room, room.GetComponent<roomData>());
+		Transform contents = room.transform.FindChild("Contents");
+		fill(room, contents, room.GetComponent<roomData>());
 		GameObject[] pickups = { healthPickup, armorPickup, bombPickup, moneyPickup, ammoPickup, keyPickup };
 		for (int i = 0; i < pickups.Length; i++) {
 			GameObject p = UnityEngine.Object.Instantiate(pickups[i], Vector3.zero, Quaternion.identity) as GameObject;
 			p.name = pickups[i].name;
-			p.transform.parent = room.transform;
+			p.transform.parent = contents;
 			p.transform.localPosition = new Vector3(-7.5f + 3 * i, 0.5f, -9);
 		}
 		return room;
 	}
 
 	GameObject BossRoom(string name, Func<GameObject, roomData, GameObject> boss) {
-		GameObject room = Shell(Prefab(name), true);
+		GameObject room = Shell(Prefab(name), false);
 		Spawner(room, 0, 3, boss, room.GetComponent<roomData>());
 		Elevator("Elevator", room.transform, 8).GetComponent<elevatorScript>().credits = credits;
 		return room;

@@ -30,7 +30,12 @@ public class EnemyTests : Game {
 		int coins = Count("Coin(Clone)");
 		enemy.GetComponent<healthMessenger>().takeDamage(enemy.GetComponent<health>().currentHealth - 1);
 		Approach(enemy, 4);
-		Do("hold Fire", "wait 0.3", "release Fire");
+		// The player keeps the enemy in view while firing.
+		Do("hold Fire");
+		for (int i = 0; i < 30 && enemy; i++) {
+			Do("face " + enemy.name);
+		}
+		Do("release Fire");
 		Assert.False(enemy, name + " did not die");
 		Assert.Equal(1, Count(name + " Body(Clone)"));
 		Assert.True(Count("Coin(Clone)") > coins);

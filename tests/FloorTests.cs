@@ -60,14 +60,16 @@ public class FloorTests : Game {
 		for (int seed = 0; far == null; seed++) {
 			Play.Start();
 			Enter(seed);
-			far = Rooms().Find(r => r.transform.position.magnitude > 60);
+			far = Rooms().Find(r => r.transform.position.magnitude > 60 && r.transform.FindChild("Contents"));
 		}
 		Quiet();
+		Transform contents = far.transform.FindChild("Contents");
 		Do("wait 1.2");
-		Assert.False(far.transform.GetChild(0).gameObject.activeSelf);
+		Assert.False(contents.GetChild(0).gameObject.activeSelf);
+		Assert.True(far.transform.FindChild("Wall").gameObject.activeSelf);
 		Player.transform.position = far.transform.position + new Vector3(0, 1.01f, 0);
 		Do("wait 1.2");
-		Assert.True(far.transform.GetChild(0).gameObject.activeSelf);
+		Assert.True(contents.GetChild(0).gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -101,29 +103,38 @@ public class FloorTests : Game {
 
 	[Fact]
 	public void ASpawnerPutsItsEnemyAwayWhenThePlayerIsFarAndNeverReplacesADeadOne() {
-		Enter();
-		enemySpawner inRoom = Find<enemySpawner>();
+		// A spawner in a room far from the start, whose enemy has not come out.
+		enemySpawner spawner = null;
+		for (int seed = 0; spawner == null && seed < 20; seed++) {
+			Play.Start();
+			Enter(seed);
+			spawner = Find<enemySpawner>(s => s.transform.parent.FindChild("Contents") && Vector3.Distance(s.transform.position, Player.transform.position) > 50);
+		}
 		Quiet();
-		GameObject spawner = Object.Instantiate(inRoom.gameObject, Player.transform.position + new Vector3(0, 0, 60), Quaternion.identity) as GameObject;
-		spawner.SetActive(true);
+		spawner.gameObject.SetActive(true);
+		string name = spawner.character.name + "(Clone)";
+		Vector3 at = spawner.transform.position;
+		Player.transform.position = at + new Vector3(0, 1, 60);
+		Do("wait 1.2");
+		Assert.Null(GameObject.Find(name));
+		Player.transform.position = at + new Vector3(0, 1, 30);
 		Do("wait 0.6");
-		Assert.Null(GameObject.Find(inRoom.character.name + "(Clone)"));
-		Player.transform.position += new Vector3(0, 0, 30);
-		Do("wait 0.6");
-		GameObject enemy = GameObject.Find(inRoom.character.name + "(Clone)");
+		GameObject enemy = GameObject.Find(name);
 		Assert.NotNull(enemy);
-		Player.transform.position += new Vector3(0, 0, -120);
-		Do("wait 0.6");
+		// Far away, the room's contents switch off, but its spawner still puts the enemy away.
+		Player.transform.position = at + new Vector3(0, 1, 100);
+		Do("wait 1.2");
 		Assert.False(enemy.activeSelf);
-		Player.transform.position = spawner.transform.position + new Vector3(0, 0, -10);
+		Assert.False(spawner.transform.parent.FindChild("Contents").GetChild(0).gameObject.activeSelf);
+		Player.transform.position = at + new Vector3(0, 1, 10);
 		Do("wait 0.6");
 		Assert.True(enemy.activeSelf);
 		enemy.GetComponent<health>().currentHealth = 0;
-		Player.transform.position += new Vector3(0, 0, -120);
+		Player.transform.position = at + new Vector3(0, 1, 100);
 		Do("wait 0.6");
-		Player.transform.position += new Vector3(0, 0, 120);
+		Player.transform.position = at + new Vector3(0, 1, 10);
 		Do("wait 0.6");
-		Assert.Null(GameObject.Find(inRoom.character.name + "(Clone)"));
+		Assert.Null(GameObject.Find(name));
 	}
 
 	[Fact]

@@ -66,6 +66,10 @@ public class ItemTests : Game {
 	[Fact]
 	public void ScissorsFromTheMysteryBoxRelabelTheItemsForSale() {
 		Enter();
+		// The box grants no item that lies about.
+		foreach (itemPickup lying in (itemPickup[])Object.FindObjectsOfType(typeof(itemPickup))) {
+			Object.Destroy(lying.gameObject);
+		}
 		itemSpawner spot = Find<itemSpawner>();
 		Lay(spot.powderKeg, 8);
 		Vector3 at = Player.transform.position + new Vector3(0, 0, 3);
