@@ -15,7 +15,7 @@ class Rooms {
 		this.effects = effects;
 		this.items = items;
 		door = Prefab("Door", "Wall");
-		Box(door, 4, 4, 0.5f, false, 2);
+		Box(door, 4, 6, 0.5f, false, 3);
 		Shape(door);
 
 		credits = Prefab("Credits");
@@ -76,12 +76,16 @@ class Rooms {
 
 	GameObject Pickup(string name) { return Build.Pickup(name, 0.5f); }
 
-	// A floor with walls, a doorway in the middle of each side and the door that shuts it. What lies
+	// A floor with walls and a ceiling, a doorway in the middle of each side and the door that shuts it
+	// (6 high, so that the flying bosses fit under the ceiling where they come out). What lies
 	// about in a room goes under its "Contents", which switch off when the player is far; the floor,
 	// the walls and the spawners stay.
 	public GameObject Shell(GameObject room, bool switchesOff) {
 		Box(room, 24, 1, 24, false, -0.5f);
 		Shape(room);
+		GameObject ceiling = Obj("Ceiling", room.transform, 0, 6, 0);
+		Box(ceiling, 24, 0.5f, 24, false, 0.25f);
+		Shape(ceiling);
 		roomData data = room.AddComponent<roomData>();
 		data.door = door;
 		data.doorways = new Transform[4];
@@ -92,7 +96,7 @@ class Rooms {
 			for (int half = -1; half <= 1; half += 2) {
 				GameObject wall = Obj("Wall", room.transform, side.x + along.x * half, 0, side.z + along.z * half);
 				wall.tag = "Wall";
-				Box(wall, side.x == 0 ? 10 : 0.5f, 4, side.x == 0 ? 0.5f : 10, false, 2);
+				Box(wall, side.x == 0 ? 10 : 0.5f, 6, side.x == 0 ? 0.5f : 10, false, 3);
 				Shape(wall);
 			}
 			GameObject doorway = Obj("Doorway", room.transform, side.x, 0, side.z);

@@ -10,6 +10,15 @@ public class EnemyTests : Game {
 		Do("wait 0.1");
 	}
 
+	// A flying boss stays inside its hall, under the ceiling, while it flies about.
+	static void FliesInside(GameObject flyer, roomData hall) {
+		for (int i = 0; i < 50; i++) {
+			Do("wait 0.1");
+			Vector3 p = flyer.transform.position - hall.transform.position;
+			Assert.True(Mathf.Abs(p.x) < 12 && Mathf.Abs(p.z) < 12 && p.y > 0 && p.y < 6, flyer.name + " left its hall at " + p);
+		}
+	}
+
 	// The enemy comes out, moves or turns, attacks, and dies by the player's gun, leaving its body
 	// and loot and keeping its room's count.
 	static GameObject Fight(string name, System.Action alive, params string[] shots) {
@@ -92,6 +101,7 @@ public class EnemyTests : Game {
 		Fight("Rustle", () => { }, "Lava Ball(Clone)");
 		Assert.NotNull(GameObject.Find("Banshee's Scream"));
 		BossRoom(4);
+		FliesInside(Meet("Skully"), Find<roomData>(d => d.name == "Skully's Hall(Clone)"));
 		Fight("Skully", () => { }, "Enemy Shot(Clone)");
 		recluseAi spider = Find<recluseAi>(r => r.daddy == Find<roomData>(d => d.name == "Skully's Hall(Clone)"));
 		Assert.NotNull(spider);
@@ -103,7 +113,9 @@ public class EnemyTests : Game {
 		EnterWith("M14");
 		BossRoom(3);
 		GameObject iris = Meet("Iris");
+		Health.armor = 10000;
 		roomData room = Find<irisAI>().daddy;
+		FliesInside(iris, room);
 		int count = room.enemies;
 		iris.GetComponent<health>().currentHealth = 0;
 		Do("wait 0.1");
