@@ -70,6 +70,20 @@ public class EnemyTests : Game {
 	}
 
 	[Fact]
+	public void AchtSpittingAtThePlayerBeyondAWallStaysInItsRoom() {
+		Enter();
+		Health.armor = 10000;
+		GameObject acht = Meet("Acht");
+		Vector3 room = acht.GetComponent<recluseAi>().daddy.transform.position;
+		for (int i = 0; i < 300; i++) {
+			Player.transform.position = room + new Vector3(-20, 1, 13);
+			Do("wait 0.1");
+			Vector3 p = acht.transform.position - room;
+			Assert.True(Mathf.Abs(p.x) < 12 && Mathf.Abs(p.z) < 12 && p.y > 0, "Acht left its room at " + p);
+		}
+	}
+
+	[Fact]
 	public void KhanFillsTheBossBarAndLeavesDobeesBlubber() {
 		EnterWith("M14");
 		bossHealth bar = GameObject.Find("Boss Health").GetComponent<bossHealth>();

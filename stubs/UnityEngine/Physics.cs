@@ -270,9 +270,10 @@ public static class Physics {
 			float moved = delta;
 			for (int i = 0; i < solids.Count; i++) {
 				if (Apart(min, max, lows[i], highs[i]) && !Apart(newMin, newMax, lows[i], highs[i])) {
-					float flush = delta > 0 ? lows[i][axis] - max[axis] - 0.001f : highs[i][axis] - min[axis] + 0.001f;
+					// Within the margin already, the step is cut to nothing.
+					float flush = delta > 0 ? Math.Max(lows[i][axis] - max[axis] - 0.001f, 0) : Math.Min(highs[i][axis] - min[axis] + 0.001f, 0);
 					if (Math.Abs(flush) < Math.Abs(moved)) {
-						moved = delta > 0 ? Math.Max(flush, 0) : Math.Min(flush, 0);
+						moved = flush;
 					}
 					if (axis == 1 && delta < 0) {
 						stoppedBelow = true;
