@@ -13,7 +13,6 @@ public class painfulGround : MonoBehaviour {
 		{
 
 		Debug.Log("PALYER!");
-			timer -= Time.deltaTime;
 
 			if(timer < 0)
 			{
@@ -31,7 +30,7 @@ public class painfulGround : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	// Keeps counting down off the trigger, so the player is hit at once on return.
+	// Counts down on and off the trigger, so the player is hit at once on return.
 	timer -= Time.deltaTime;
 	}
 }

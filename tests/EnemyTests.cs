@@ -84,6 +84,19 @@ public class EnemyTests : Game {
 	}
 
 	[Fact]
+	public void LavaBurnsThePlayerOnceEachSecondThatTheyStandInIt() {
+		Enter();
+		Quiet();
+		GameObject lava = Find<painfulGround>(p => p.name == "Lava").gameObject;
+		Player.transform.position = lava.transform.position + new Vector3(0, 1.01f, 0);
+		Health.armor = 100;
+		Do("wait 0.1");
+		Assert.Equal(99, Health.armor);
+		Do("wait 2.5");
+		Assert.Equal(97, Health.armor);
+	}
+
+	[Fact]
 	public void KhanFillsTheBossBarAndLeavesDobeesBlubber() {
 		EnterWith("M14");
 		bossHealth bar = GameObject.Find("Boss Health").GetComponent<bossHealth>();
