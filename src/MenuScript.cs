@@ -453,6 +453,8 @@ public class menuScript : MonoBehaviour {
             acgBack.localScale = acgBackOriginal;
             mainPlay.localScale = mainPlayOriginal;
             mainQuit.localScale = mainQuitOriginal;
+            sensitivity.localScale = sensitivityOriginal;
+            invert.localScale = invertOriginal;
 
             for (c = 0; c < graphicsOn.Length; c++) {
                 graphicsOn[c].localScale = checksOriginal;
@@ -663,9 +665,11 @@ public class menuScript : MonoBehaviour {
                 }
             }
         } else {
-            // Outside the menus time runs, the cursor is locked, and the menu camera stops
-            // rendering.
-            Time.timeScale = 1;
+            // Outside the menus time runs, but for the death freeze; the cursor is locked, and the
+            // menu camera stops rendering.
+            if (!startedDying) {
+                Time.timeScale = 1;
+            }
             Screen.lockCursor = true;
             camera.enabled = false;
         }
@@ -680,6 +684,7 @@ public class menuScript : MonoBehaviour {
             // retaking the screenshot or spawning another death object. That second call still
             // waits for the same pauseEndTime.
             if (!startedDying) {
+                startedDying = true;
                 audio.Play();
                 // The deadline is set before the yield, so a call that arrives during the frame
                 // wait shares it. The freeze is 2.5 seconds of real time.
@@ -699,7 +704,6 @@ public class menuScript : MonoBehaviour {
                 // there and not where the player died.
                 GameObject.Find("Player").transform.position = new Vector3(-100, -100, -100);
                 Instantiate(death, GameObject.Find("Player").transform.position, Quaternion.identity);
-                startedDying = true;
             }
             Time.timeScale = 0;
 
