@@ -13,10 +13,10 @@ public class musicPlayer : MonoBehaviour {
 	void Update () {
         if (!audio.isPlaying) {
             // A draw equal to lastSong is skipped and retried next frame, so no track repeats back
-            // to back.
+            // to back, unless it is the only one.
             int num = Random.Range(0, songs.Length);
 
-            if (num != lastSong) {
+            if (num != lastSong || songs.Length == 1) {
                 audio.clip = songs[num];
                 audio.Play();
                 lastSong = num;

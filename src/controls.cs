@@ -924,6 +924,9 @@ public class controls : MonoBehaviour {
 				totalAxes = Mathf.Clamp (totalAxes, 0.0f, 1.0f);
 				translateChangeX = translateChangeX * totalAxes;
 				translateChangeY = translateChangeY * totalAxes;
+			} else {
+				translateChangeX = 0;
+				translateChangeY = 0;
 			}
 		} else if(controller.velocity.y > 0) {
 			jumpOffset = Mathf.Lerp(jumpOffset, 0.25f, Time.deltaTime*10);

@@ -42,8 +42,9 @@ public class elevatorScript : MonoBehaviour {
 				if (finalBoss)
 				{
 					Instantiate(credits);
-					// Clearing the flag makes the credits spawn only once.
+					// Clearing the flag and the timer makes the credits spawn once per stay.
 					playerIsIn = false;
+					stayTime = 0;
 				}
 				else
 				{

@@ -58,6 +58,8 @@ public class hanzAI : MonoBehaviour
 		
 		groundSpikeTime = Random.Range(4, 6);
 		
+		numShots = Random.Range(3, 7);
+		
 		animation[fire].wrapMode = WrapMode.Once;
 		animation[salute].wrapMode = WrapMode.Once;
 	}

@@ -86,12 +86,12 @@ public class health : MonoBehaviour {
 			// Empty hearts are indexed with the same i, so that list must be at least as long as
 			// the full one.
 			for (int i = 0; i < fullHearts.Length; i++){
-				// Hearts are filled by health scaled down by shownDamageMultiplier, but the empty
-				// outline is bounded by unscaled maxHealth.
+				// Hearts are filled by health, and the empty outline bounded by maxHealth, both
+				// scaled down by shownDamageMultiplier.
 				if (i < currentHealth / shownDamageMultiplier) {
 					fullHearts[i].SetActive(true);
 					emptyHearts[i].SetActive(false);
-				} else if (i < maxHealth) {
+				} else if (i < maxHealth / shownDamageMultiplier) {
 					fullHearts[i].SetActive(false);
 					emptyHearts[i].SetActive(true);					
 				} else {

@@ -29,7 +29,7 @@ public class rustleAI : MonoBehaviour {
 	public roomData daddy;
 	float nextVomit;
 	bool vomiting;
-	int numShots;
+	int numShots = 12;
 	public GameObject lavaBall;
 
 	// Use this for initialization

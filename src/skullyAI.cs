@@ -71,7 +71,6 @@ public class skullyAI : MonoBehaviour {
 					}
 					else
 					{
-						nextSpawn--;
 						spawningSpiders = false;
 						// A negative speed plays the jaw clip backward to close it.
 						jawDrop["Skullito"].speed = -1;
