@@ -283,10 +283,6 @@ public class menuScript : MonoBehaviour {
                 }
             }
 
-            int i;
-            int b;
-            int c;
-
             // slider holds which knob is being dragged: 1 music, 2 SFX, 3 sensitivity, 0 none. The
             // drag follows the mouse axis with the cursor locked, even off the knob, until the
             // button is released.
@@ -386,7 +382,7 @@ public class menuScript : MonoBehaviour {
             sensitivity.gameObject.SetActive(false);
             invert.gameObject.SetActive(false);
 
-            for (i = 0; i < graphicsOn.Length; i++) {
+            for (int i = 0; i < graphicsOn.Length; i++) {
                 graphicsOn[i].gameObject.SetActive(false);
                 graphicsOff[i].gameObject.SetActive(false);
             }
@@ -405,9 +401,9 @@ public class menuScript : MonoBehaviour {
                 invert.gameObject.SetActive(true);
                 acgBack.gameObject.SetActive(true);
             } else if (graphicsMenu) {
-                for (b = 0; b < graphicsOn.Length; b++) {
-                    graphicsOn[b].gameObject.SetActive(true);
-                    graphicsOff[b].gameObject.SetActive(true);
+                for (int i = 0; i < graphicsOn.Length; i++) {
+                    graphicsOn[i].gameObject.SetActive(true);
+                    graphicsOff[i].gameObject.SetActive(true);
                 }
 
                 graphicsFrame.gameObject.SetActive(true);
@@ -456,9 +452,9 @@ public class menuScript : MonoBehaviour {
             sensitivity.localScale = sensitivityOriginal;
             invert.localScale = invertOriginal;
 
-            for (c = 0; c < graphicsOn.Length; c++) {
-                graphicsOn[c].localScale = checksOriginal;
-                graphicsOff[c].localScale = checksOriginal;
+            for (int i = 0; i < graphicsOn.Length; i++) {
+                graphicsOn[i].localScale = checksOriginal;
+                graphicsOff[i].localScale = checksOriginal;
             }
 
             RaycastHit hit;
@@ -581,7 +577,7 @@ public class menuScript : MonoBehaviour {
                     }
                 }
 
-                for (i = 0; i < graphicsOn.Length; i++) {
+                for (int i = 0; i < graphicsOn.Length; i++) {
                     // Toggle colliders are numbered from 1, so index 0 matches "1 On" and "1 Off".
                     if (hit.collider.name == (i + 1) + " On") {
                         graphicsOn[i].localScale = checksOriginal * 1.25f;
@@ -722,11 +718,11 @@ public class menuScript : MonoBehaviour {
     void cleanAndLoad(string level) {
         // Instantiate names copies with "(Clone)", so this removes every spawned object before the
         // level loads.
-        GameObject[] go = (GameObject[])FindSceneObjectsOfType(typeof(GameObject));
+        GameObject[] allObjects = (GameObject[])FindSceneObjectsOfType(typeof(GameObject));
 
-        foreach (GameObject go2 in go) {
-            if (go2.name.Contains("(Clone)")) {
-                DestroyImmediate(go2);
+        foreach (GameObject o in allObjects) {
+            if (o.name.Contains("(Clone)")) {
+                DestroyImmediate(o);
             }
         }
 
