@@ -198,23 +198,23 @@ public class itemSpawner : MonoBehaviour {
 			case 16:
 				// Armour, bombs, health and the mystery item have no holding or duplicate check
 				// and may appear any number of times.
-				GameObject _instance4 = Instantiate(armors, transform.position, transform.rotation) as GameObject;
-				_instance4.GetComponent<itemPickup>().free = free;
+				GameObject _armorBox = Instantiate(armors, transform.position, transform.rotation) as GameObject;
+				_armorBox.GetComponent<itemPickup>().free = free;
 				itemSpawned = true;
 				break;
 			case 17:
-				GameObject _instance5 = Instantiate(bombs, transform.position, transform.rotation) as GameObject;
-				_instance5.GetComponent<itemPickup>().free = free;
+				GameObject _bombBox = Instantiate(bombs, transform.position, transform.rotation) as GameObject;
+				_bombBox.GetComponent<itemPickup>().free = free;
 				itemSpawned = true;
 				break;
 			case 18:
-				GameObject _instance6 = Instantiate(healths, transform.position, transform.rotation) as GameObject;
-				_instance6.GetComponent<itemPickup>().free = free;
+				GameObject _healthBox = Instantiate(healths, transform.position, transform.rotation) as GameObject;
+				_healthBox.GetComponent<itemPickup>().free = free;
 				itemSpawned = true;
 				break;
 			case 19:
-				GameObject _instance7 = Instantiate(mystery, transform.position, transform.rotation) as GameObject;
-				_instance7.GetComponent<itemPickup>().free = free;
+				GameObject _mysteryBox = Instantiate(mystery, transform.position, transform.rotation) as GameObject;
+				_mysteryBox.GetComponent<itemPickup>().free = free;
 				itemSpawned = true;
 				break;
 			
