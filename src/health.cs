@@ -71,7 +71,7 @@ public class health : MonoBehaviour {
 			// Above 5, poison drains a fifth of its level per second, e.g. level 10 costs 2 health
 			// per second, while the level itself decays by 2 per second.
 			currentHealth -= poisonLevel * Time.deltaTime / 5;
-			if (GetComponent<health>().isBoss) {
+			if (isBoss) {
 				GameObject.Find("Boss Health").GetComponent<bossHealth>().currentHealth -= poisonLevel * Time.deltaTime / 5;
 			}
 		} else {
