@@ -50,7 +50,7 @@ public class irisAI : MonoBehaviour
 			
 			fireRate -= Time.deltaTime;
 			
-			myTransform.rotation = Quaternion.Lerp(myTransform.rotation, Quaternion.LookRotation(new Vector3(meToPlayer.x, meToPlayer.y, meToPlayer.z)), Time.deltaTime * 5);
+			myTransform.rotation = Quaternion.Lerp(myTransform.rotation, Quaternion.LookRotation(meToPlayer), Time.deltaTime * 5);
 		
 			wings.CrossFade("Iris_flight");
 			

@@ -51,7 +51,7 @@ public class skullyAI : MonoBehaviour {
 			fireRate -= Time.deltaTime;
 			
 			// Full 3D look with a slow per-frame turn, so the head lags behind a moving player.
-			myTransform.rotation = Quaternion.Lerp(myTransform.rotation, Quaternion.LookRotation(new Vector3(meToPlayer.x, meToPlayer.y, meToPlayer.z)), Time.deltaTime);
+			myTransform.rotation = Quaternion.Lerp(myTransform.rotation, Quaternion.LookRotation(meToPlayer), Time.deltaTime);
 			
 			if (spawningSpiders)
 			{
@@ -62,10 +62,10 @@ public class skullyAI : MonoBehaviour {
 				{
 					if (numShots > 0)
 					{
-						GameObject spawnedBullet = Instantiate(spider, mouth.position + new Vector3(Random.Range(-1, 1), Random.Range(-1, 1), Random.Range(-1, 1)), Quaternion.LookRotation(mouth.forward)) as GameObject;					
+						GameObject spawnedSpider = Instantiate(spider, mouth.position + new Vector3(Random.Range(-1, 1), Random.Range(-1, 1), Random.Range(-1, 1)), Quaternion.LookRotation(mouth.forward)) as GameObject;					
 						// The room count includes each spawned spider, which gets the same room.
 						daddy.enemies++;
-						spawnedBullet.GetComponent<recluseAi>().daddy = daddy;
+						spawnedSpider.GetComponent<recluseAi>().daddy = daddy;
 						fireRate = Random.Range(.1f, .25f);
 						numShots--;
 					}
