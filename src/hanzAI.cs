@@ -73,7 +73,7 @@ public class hanzAI : MonoBehaviour
 			
 			if(attack == 0)
 			{
-				goundSpikes();
+				groundSpikes();
 			}
 			
 			if(attack == 1)
@@ -105,7 +105,7 @@ public class hanzAI : MonoBehaviour
 		}
 	}
 	
-	void goundSpikes()
+	void groundSpikes()
 	{
 		speed = 0;
 		
